@@ -1,0 +1,106 @@
+using System;
+using System.Linq;
+using System.Web;
+using System.Security.Cryptography;
+using System.Security.Cryptography.X509Certificates;
+using System.IO;
+using System.Runtime;
+
+namespace SeriesAT
+{
+    public class UserSecurityV2
+    {
+        public SeriesAT.Security UtilizadorV2(String user, String pass) {
+
+            return GerarEncriptacaoV2(user, pass);
+        }
+        public SeriesAT.Security GerarEncriptacaoV2(String userAt, String passAt) {
+
+            String datacriacao;
+            DateTime datacriacao2;
+            NtpClient.NtpConnection compHora = new NtpClient.NtpConnection("ntp04.oal.ul.pt");
+            Security userSec = new Security();
+            userSec.UsernameToken.Password = new Password();
+
+            try
+            {
+                datacriacao2 = compHora.GetUtc();
+            }
+            catch (Exception e)
+            {
+                datacriacao2 = DateTime.Now.ToUniversalTime();
+            }
+
+            userSec.UsernameToken.Username = userAt;
+           
+            X509Certificate2 key = new X509Certificate2();
+            key.Import("ChaveCifraPublicaAT2023.cer");
+
+            datacriacao = datacriacao2.ToString("yyyy-MM-ddTHH:mm:ss.ff") + "Z";
+
+            System.Security.Cryptography.RijndaelManaged rijKey = new System.Security.Cryptography.RijndaelManaged();
+            rijKey.GenerateKey();
+            rijKey.Mode = CipherMode.ECB;
+            rijKey.Padding = PaddingMode.PKCS7;
+            SymmetricAlgorithm sa = SymmetricAlgorithm.Create();
+            sa.Key = rijKey.IV;
+            sa.IV = rijKey.IV;
+            sa.Mode = CipherMode.ECB;
+            String password = passAt;
+
+            using (StreamWriter sw = new StreamWriter(new CryptoStream(new MemoryStream(),
+                sa.CreateEncryptor(sa.Key, sa.IV), CryptoStreamMode.Write)))
+            {
+                sw.Write(password);
+            }
+
+            using (StreamWriter sw = new StreamWriter(new CryptoStream(new MemoryStream(),
+                sa.CreateEncryptor(sa.Key, sa.IV), CryptoStreamMode.Write)))
+            {
+                sw.Write(datacriacao);
+            }
+           
+            dynamic encryptedPassword = ATEncryptor.Sign(passAt,datacriacao2);
+            userSec.UsernameToken.Password.Text = encryptedPassword.Password;
+            userSec.UsernameToken.Nonce = encryptedPassword.Nonce;
+            userSec.UsernameToken.Password.Digest = encryptedPassword.Digest;
+            userSec.UsernameToken.Created = encryptedPassword.Created;
+           
+
+            return userSec;
+
+
+
+        }
+
+        public string GerarDiget(SymmetricAlgorithm rijkey, string dataCriacao, string passfinancas) {
+
+            byte[] pw = rijkey.Key;
+            byte[] cr = System.Text.Encoding.UTF8.GetBytes(dataCriacao);
+            byte[] py = System.Text.Encoding.UTF8.GetBytes(passfinancas);
+
+            var c = new byte[pw.Length + cr.Length + py.Length];
+            System.Array.Copy(pw, 0, c, 0, pw.Length);
+            System.Array.Copy(cr, 0, c, pw.Length, cr.Length);
+            System.Array.Copy(py, 0, c, pw.Length + cr.Length, py.Length);
+
+
+            var shat = System.Security.Cryptography.HashAlgorithm.Create("SHA1");
+            var d = shat.ComputeHash(c);
+
+            byte[] sA = (byte[])(Array)Array.ConvertAll<byte, sbyte>(d, (b => (sbyte)b));
+
+            MemoryStream retorno = new MemoryStream();
+            using (StreamWriter sw = new StreamWriter(new CryptoStream(retorno,
+                    rijkey.CreateEncryptor(rijkey.Key, rijkey.IV), CryptoStreamMode.Write)))
+            {
+                sw.Write(sA);
+            }
+            String retorno2 = Convert.ToBase64String(retorno.ToArray());
+            return retorno2;
+            
+
+        }
+
+    }
+}
