@@ -33,8 +33,7 @@ namespace SeriesAT
 
             userSec.UsernameToken.Username = userAt;
            
-            X509Certificate2 key = new X509Certificate2();
-            key.Import("ChaveCifraPublicaAT2023.cer");
+            X509Certificate2 key = new X509Certificate2("ChaveCifraPublicaAT2023.cer");
 
             datacriacao = datacriacao2.ToString("yyyy-MM-ddTHH:mm:ss.ff") + "Z";
 
@@ -61,10 +60,10 @@ namespace SeriesAT
             }
            
             dynamic encryptedPassword = ATEncryptor.Sign(passAt,datacriacao2);
-            userSec.UsernameToken.Password.Text = encryptedPassword.Password;
-            userSec.UsernameToken.Nonce = encryptedPassword.Nonce;
-            userSec.UsernameToken.Password.Digest = encryptedPassword.Digest;
-            userSec.UsernameToken.Created = encryptedPassword.Created;
+            userSec.UsernameToken.Password.Text = encryptedPassword.password;
+            userSec.UsernameToken.Nonce = encryptedPassword.nonce;
+            userSec.UsernameToken.Password.Digest = encryptedPassword.nonce1;
+            userSec.UsernameToken.Created = encryptedPassword.created;
            
 
             return userSec;
@@ -91,10 +90,10 @@ namespace SeriesAT
             byte[] sA = (byte[])(Array)Array.ConvertAll<byte, sbyte>(d, (b => (sbyte)b));
 
             MemoryStream retorno = new MemoryStream();
-            using (StreamWriter sw = new StreamWriter(new CryptoStream(retorno,
-                    rijkey.CreateEncryptor(rijkey.Key, rijkey.IV), CryptoStreamMode.Write)))
+            using (CryptoStream cs = new CryptoStream(retorno,
+                    rijkey.CreateEncryptor(rijkey.Key, rijkey.IV), CryptoStreamMode.Write))
             {
-                sw.Write(sA);
+                cs.Write(sA, 0, sA.Length);
             }
             String retorno2 = Convert.ToBase64String(retorno.ToArray());
             return retorno2;

@@ -662,6 +662,10 @@ public consultSeriesResp consultarSeries() {
 
     /// <remarks/>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.8.3928.0")]
+    public delegate void registarSerieCompletedEventHandler(object sender, registarSerieCompletedEventArgs e);
+
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.8.3928.0")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     public partial class registarSerieCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
@@ -680,6 +684,10 @@ public consultSeriesResp consultarSeries() {
             }
         }
     }
+
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.8.3928.0")]
+    public delegate void finalizarSerieCompletedEventHandler(object sender, finalizarSerieCompletedEventArgs e);
 
     /// <remarks/>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.8.3928.0")]
@@ -704,6 +712,10 @@ public consultSeriesResp consultarSeries() {
 
     /// <remarks/>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.8.3928.0")]
+    public delegate void consultarSeriesCompletedEventHandler(object sender, consultarSeriesCompletedEventArgs e);
+
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.8.3928.0")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     public partial class consultarSeriesCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
@@ -723,6 +735,10 @@ public consultSeriesResp consultarSeries() {
         }
     }
     
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.8.3928.0")]
+    public delegate void anularSerieCompletedEventHandler(object sender, anularSerieCompletedEventArgs e);
+
     /// <remarks/>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.8.3928.0")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -769,8 +785,7 @@ namespace SeriesAT
         private static string GenerateNonce()
         {
 
-            var cert = new X509Certificate2();
-            cert.Import("ChaveCifraPublicaAT2023.cer");
+            var cert = new X509Certificate2("ChaveCifraPublicaAT2023.cer");
 
             if (Encryptor == null)
                 CreateEncryptor();
