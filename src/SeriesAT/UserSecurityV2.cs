@@ -42,7 +42,7 @@ namespace SeriesAT
             rijKey.Mode = CipherMode.ECB;
             rijKey.Padding = PaddingMode.PKCS7;
             SymmetricAlgorithm sa = SymmetricAlgorithm.Create();
-            sa.Key = rijKey.IV;
+            sa.Key = rijKey.Key;
             sa.IV = rijKey.IV;
             sa.Mode = CipherMode.ECB;
             String password = passAt;
