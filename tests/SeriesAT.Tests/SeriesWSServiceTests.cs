@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Web.Services.Protocols;
 using ATSeriesWS;
 using QuadeRa.AT.comunicarSeriesWS;
@@ -34,6 +35,10 @@ public class SeriesWSServiceTests : IDisposable
     public void HeaderWithTheRightPasswordIsAcceptedAndAWrongOneRefused() {
         Assert.Equal("0", Cliente().consultarSeries().infoResultOper.codResultOper);
         Assert.ThrowsAny<SoapException>(() => Cliente("errada").consultarSeries());
+        // Headers built at once on several threads must each be accepted too.
+        var clientes = new SeriesWSService[30];
+        Parallel.For(0, clientes.Length, i => clientes[i] = Cliente());
+        Assert.All(clientes, c => Assert.Equal("0", c.consultarSeries().infoResultOper.codResultOper));
     }
 
     [Fact]

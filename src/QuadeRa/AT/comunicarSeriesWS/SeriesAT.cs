@@ -816,6 +816,7 @@ namespace SeriesAT
             }
         }
 
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         public static object Sign(string PasswordPlain, DateTime dataCriacao)
         {
             CreateEncryptor();
