@@ -59,11 +59,11 @@ namespace SeriesAT
                 sw.Write(datacriacao);
             }
            
-            dynamic encryptedPassword = ATEncryptor.Sign(passAt,datacriacao2);
-            userSec.UsernameToken.Password.Text = encryptedPassword.password;
-            userSec.UsernameToken.Nonce = encryptedPassword.nonce;
-            userSec.UsernameToken.Password.Digest = encryptedPassword.nonce1;
-            userSec.UsernameToken.Created = encryptedPassword.created;
+            dynamic assinatura = ATEncryptor.Sign(passAt,datacriacao2);
+            userSec.UsernameToken.Password.Text = assinatura.password;
+            userSec.UsernameToken.Nonce = assinatura.nonce;
+            userSec.UsernameToken.Password.Digest = assinatura.digest;
+            userSec.UsernameToken.Created = assinatura.created;
            
 
             return userSec;

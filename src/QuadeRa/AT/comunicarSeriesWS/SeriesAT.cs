@@ -790,12 +790,12 @@ namespace SeriesAT
             if (Encryptor == null)
                 CreateEncryptor();
 
-            using (var RSA2 = new RSACryptoServiceProvider())
+            using (var rsa = new RSACryptoServiceProvider())
             {
                 var publicKeyString = cert.PublicKey.Key.ToXmlString(false);
 
-                RSA2.FromXmlString(publicKeyString);
-                return Convert.ToBase64String(RSA2.Encrypt(SymmetricKey, false));
+                rsa.FromXmlString(publicKeyString);
+                return Convert.ToBase64String(rsa.Encrypt(SymmetricKey, false));
             }
         }
 
@@ -823,14 +823,14 @@ namespace SeriesAT
 
             var passEncrypted = EncryptBytes(PasswordPlain.ToBytes());
             var dataCriacaoStr = dataCriacao.ToString("yyyy-MM-ddTHH:mm:ss.fffZ");
-            var calcString = EncryptBytes(CalcSHA1(SymmetricKey.Concat(dataCriacaoStr.ToBytes()).Concat(PasswordPlain.ToBytes()).ToArray()));
+            var digest = EncryptBytes(CalcSHA1(SymmetricKey.Concat(dataCriacaoStr.ToBytes()).Concat(PasswordPlain.ToBytes()).ToArray()));
 
             var nonce = GenerateNonce();
 
             return new
             {
                 password = passEncrypted,
-                nonce1 = calcString,
+                digest,
                 created = dataCriacaoStr,
                 nonce
             };
