@@ -16,26 +16,26 @@ namespace SeriesAT
         }
         public SeriesAT.Security GerarEncriptacaoV2(String userAt, String passAt) {
 
-            String datacriacao;
-            DateTime datacriacao2;
+            String dataCriacaoStr;
+            DateTime dataCriacao;
             NtpClient.NtpConnection compHora = new NtpClient.NtpConnection("ntp04.oal.ul.pt");
             Security userSec = new Security();
             userSec.UsernameToken.Password = new Password();
 
             try
             {
-                datacriacao2 = compHora.GetUtc();
+                dataCriacao = compHora.GetUtc();
             }
             catch (Exception e)
             {
-                datacriacao2 = DateTime.Now.ToUniversalTime();
+                dataCriacao = DateTime.Now.ToUniversalTime();
             }
 
             userSec.UsernameToken.Username = userAt;
            
             X509Certificate2 key = new X509Certificate2("ChaveCifraPublicaAT2023.cer");
 
-            datacriacao = datacriacao2.ToString("yyyy-MM-ddTHH:mm:ss.ff") + "Z";
+            dataCriacaoStr = dataCriacao.ToString("yyyy-MM-ddTHH:mm:ss.ff") + "Z";
 
             System.Security.Cryptography.RijndaelManaged rijKey = new System.Security.Cryptography.RijndaelManaged();
             rijKey.GenerateKey();
@@ -45,21 +45,20 @@ namespace SeriesAT
             sa.Key = rijKey.Key;
             sa.IV = rijKey.IV;
             sa.Mode = CipherMode.ECB;
-            String password = passAt;
 
             using (StreamWriter sw = new StreamWriter(new CryptoStream(new MemoryStream(),
                 sa.CreateEncryptor(sa.Key, sa.IV), CryptoStreamMode.Write)))
             {
-                sw.Write(password);
+                sw.Write(passAt);
             }
 
             using (StreamWriter sw = new StreamWriter(new CryptoStream(new MemoryStream(),
                 sa.CreateEncryptor(sa.Key, sa.IV), CryptoStreamMode.Write)))
             {
-                sw.Write(datacriacao);
+                sw.Write(dataCriacaoStr);
             }
            
-            dynamic assinatura = ATEncryptor.Sign(passAt,datacriacao2);
+            dynamic assinatura = ATEncryptor.Sign(passAt,dataCriacao);
             userSec.UsernameToken.Password.Text = assinatura.password;
             userSec.UsernameToken.Nonce = assinatura.nonce;
             userSec.UsernameToken.Password.Digest = assinatura.digest;
