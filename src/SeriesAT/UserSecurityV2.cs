@@ -73,29 +73,26 @@ namespace SeriesAT
 
         public string GerarDiget(SymmetricAlgorithm rijkey, string dataCriacao, string passfinancas) {
 
-            byte[] pw = rijkey.Key;
-            byte[] cr = System.Text.Encoding.UTF8.GetBytes(dataCriacao);
-            byte[] py = System.Text.Encoding.UTF8.GetBytes(passfinancas);
+            byte[] chave = rijkey.Key;
+            byte[] criacao = System.Text.Encoding.UTF8.GetBytes(dataCriacao);
+            byte[] senha = System.Text.Encoding.UTF8.GetBytes(passfinancas);
 
-            var c = new byte[pw.Length + cr.Length + py.Length];
-            System.Array.Copy(pw, 0, c, 0, pw.Length);
-            System.Array.Copy(cr, 0, c, pw.Length, cr.Length);
-            System.Array.Copy(py, 0, c, pw.Length + cr.Length, py.Length);
+            var dados = new byte[chave.Length + criacao.Length + senha.Length];
+            System.Array.Copy(chave, 0, dados, 0, chave.Length);
+            System.Array.Copy(criacao, 0, dados, chave.Length, criacao.Length);
+            System.Array.Copy(senha, 0, dados, chave.Length + criacao.Length, senha.Length);
 
 
-            var shat = System.Security.Cryptography.HashAlgorithm.Create("SHA1");
-            var d = shat.ComputeHash(c);
-
-            byte[] sA = (byte[])(Array)Array.ConvertAll<byte, sbyte>(d, (b => (sbyte)b));
+            var sha1 = System.Security.Cryptography.HashAlgorithm.Create("SHA1");
+            var hash = sha1.ComputeHash(dados);
 
             MemoryStream retorno = new MemoryStream();
             using (CryptoStream cs = new CryptoStream(retorno,
                     rijkey.CreateEncryptor(rijkey.Key, rijkey.IV), CryptoStreamMode.Write))
             {
-                cs.Write(sA, 0, sA.Length);
+                cs.Write(hash, 0, hash.Length);
             }
-            String retorno2 = Convert.ToBase64String(retorno.ToArray());
-            return retorno2;
+            return Convert.ToBase64String(retorno.ToArray());
             
 
         }
