@@ -201,14 +201,12 @@ namespace QuadeRa.AT.comunicarSeriesWS {
                         meioProcessamento});
             return ((consultSeriesResp)(results[0]));
         }
-
-
-/// <remarks/>
-public consultSeriesResp consultarSeries() {
-    object[] results = this.Invoke("consultarSeries", new object[0]);
-    return ((consultSeriesResp)(results[0]));
-}
-
+        
+        /// <remarks/>
+        public consultSeriesResp consultarSeries() {
+            object[] results = this.Invoke("consultarSeries", new object[0]);
+            return ((consultSeriesResp)(results[0]));
+        }
         
         /// <remarks/>
         public System.IAsyncResult BeginconsultarSeries(string serie, string tipoSerie, string classeDoc, string tipoDoc, string codValidacaoSerie, System.DateTime dataRegistoDe, bool dataRegistoDeSpecified, System.DateTime dataRegistoAte, bool dataRegistoAteSpecified, string estado, string meioProcessamento, System.AsyncCallback callback, object asyncState) {
